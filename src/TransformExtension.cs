@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public static class TransformExtension 
+{
+    /// <summary>
+    /// Checks direct children first, then searches each child's subtree depth-first. Returns null
+    /// when nothing under aParent has that name.
+    /// </summary>
+    public static Transform FindChildByRecursive(this Transform aParent, string aName)
+    {
+        var result = aParent.Find(aName);
+        if (result != null)
+        {
+            return result;
+        }
+        foreach (Transform child in aParent)
+        {
+            result = child.FindChildByRecursive(aName);
+            if (result != null)
+            {
+                return result;
+            }
+        }
+        return null;
+    }
+}
