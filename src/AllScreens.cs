@@ -119,6 +119,7 @@ public class AllScreens : MonoBehaviour {
        }
 		Total_NumOfVehicle = Bus.Length;
         initialData ();
+		Daily_bonus.GetComponent<DailyRewards> ().CheckAvaibility ();
 		txt_Coins.text = GameConstants.GetCoins ().ToString ();
 		Selected_Vno = 0;
 		setScreen ();
@@ -356,6 +357,7 @@ public class AllScreens : MonoBehaviour {
 				GameConstants.SetVehicleLockStatus (i, true);
 			}
 
+			GameConstants.SetDailyRewardTime (string.Empty + System.DateTime.Now.ToBinary ().ToString ());
 			GameConstants.SetLevelLockStatus (0, false);
 			for (int i = 1; i < Level_Buttons.Length; i++) {
 				GameConstants.SetLevelLockStatus (i, true);

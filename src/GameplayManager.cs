@@ -147,6 +147,8 @@ public class GameplayManager : MonoBehaviour
     {
         // A placeholder object, so CollidedObject is never null before the first collision.
         CollidedObject = new GameObject();
+        // The bus chosen in the menu.
+        InstantiatedVehicle = Instantiate(Bus[AllScreens.Selected_Vno]);
         InGameUI_Screen.gameObject.SetActive(true);
 
         if (GameConstants.tutorial && AllScreens.SelectedLevelNo >1) {
