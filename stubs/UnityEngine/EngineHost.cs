@@ -27,7 +27,8 @@ namespace UnityEngine
         /// <summary>A fresh, empty world: no objects or scenes, time from 0, PlayerPrefs read from its file.</summary>
         public static void NewWorld()
         {
-            objects.Clear();
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed) Remove(go);
             toDestroy.Clear();
             scenes.Clear();
             sceneIndex.Clear();
