@@ -28,7 +28,12 @@ static class World
         Run(0.1f);
     }
 
-    public static void Run(float seconds) { EngineHost.Run(seconds); }
+    /// <summary>Runs the game; a script that threw during a frame fails the test.</summary>
+    public static void Run(float seconds)
+    {
+        EngineHost.Run(seconds);
+        Assert.Empty(EngineHost.Errors);
+    }
 
     public static AllScreens Menu { get { return AllScreens.AllScreenRef; } }
 
