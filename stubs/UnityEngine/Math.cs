@@ -125,8 +125,6 @@ namespace UnityEngine
             Vector3 t = 2 * Vector3.Cross(u, v);
             return v + q.w * t + Vector3.Cross(u, t);
         }
-
-        public override string ToString() { return eulerAngles.ToString(); }
     }
 
     public struct Color
@@ -177,7 +175,5 @@ namespace UnityEngine
 
         /// <summary>An int from min up to, not including, max.</summary>
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
     }
 }

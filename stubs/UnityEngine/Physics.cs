@@ -36,14 +36,12 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -79,8 +77,8 @@ namespace UnityEngine
                         if (trigger) Send(a, b, "OnTriggerEnter");
                         else
                         {
-                            a.gameObject.SendMessageQuietly("OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-                            b.gameObject.SendMessageQuietly("OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                            a.gameObject.SendMessageQuietly("OnCollisionEnter", new Collision { gameObject = b.gameObject });
+                            b.gameObject.SendMessageQuietly("OnCollisionEnter", new Collision { gameObject = a.gameObject });
                         }
                     }
                     else if (trigger) Send(a, b, "OnTriggerStay");
@@ -115,7 +113,7 @@ namespace UnityEngine
                 if (distance <= maxDistance && distance < best)
                 {
                     best = distance;
-                    hitInfo = new RaycastHit { collider = c, point = origin + d * distance, distance = distance };
+                    hitInfo = new RaycastHit { collider = c, point = origin + d * distance };
                 }
             }
             return best < float.MaxValue;

@@ -46,11 +46,10 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)scaledTime; } }
         internal static double scaledTime;
     }
 
-    public enum KeyCode { UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { UpArrow }
 
     /// <summary>Answers the keys that the host holds down.</summary>
     public static class Input
@@ -99,8 +98,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         /// <summary>Prints the clip's name when the source is enabled.</summary>
         public void PlayOneShot(AudioClip clip)
         {
