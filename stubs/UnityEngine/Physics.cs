@@ -9,9 +9,8 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public bool enabled = true;
-        public Vector3 center;
         internal virtual float Radius { get { return 0.5f; } }
-        internal Vector3 Center { get { return transform.TransformPoint(center); } }
+        internal Vector3 Center { get { return transform.position; } }
     }
 
     public class SphereCollider : Collider
