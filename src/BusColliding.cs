@@ -57,15 +57,17 @@ public class BusColliding : MonoBehaviour
         return point.CheckPoint_Index == GameplayManager.GamePlayRef.LevelDefiner[AllScreens.SelectedLevelNo].Point.Length - 1;
     }
 
-    // Scores the level, shows the win screen, marks it won (win index SelectedLevelNo - 2) and unlocks
-    // the next; the saved checkpoint goes back to 0 for a fresh start.
+    // Stops the level's timer, scores the level, shows the win screen, marks it won (win index
+    // SelectedLevelNo - 2) and unlocks the next; the saved checkpoint and time go back to 0 for a fresh start.
     void Win()
     {
         GameplayManager gameplay = GameplayManager.GamePlayRef;
+        gameplay.StopAllCoroutines();
         gameplay.Stars_Score();
         gameplay.Win_Screen.SetActive(true);
         GameConstants.SetLevelWinStatus(AllScreens.SelectedLevelNo - 2, true);
         AllScreens.AllScreenRef.SetlevelUnlockAfterWin();
         gameplay.SaveCheckPoint(0);
+        GameConstants.SetLevelSavedTime(AllScreens.SelectedLevelNo, 0);
     }
 }

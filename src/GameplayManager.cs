@@ -733,6 +733,8 @@ public class GameplayManager : MonoBehaviour
     public void SetFreeRoamCollectedCoins()
     {
         IngameCoinText.text = CollectedCoins.ToString();
+        CollectedCoinText.text = CollectedCoins.ToString();
+        DoubleCoinText.text = (CollectedCoins * 2).ToString();
     }
    
 
@@ -985,6 +987,7 @@ public class GameplayManager : MonoBehaviour
 
 
         Pause_Screen.gameObject.SetActive(false);
+        Time.timeScale = 1;
 
         AllScreens.AllScreenRef.SetLevel();
 

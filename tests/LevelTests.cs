@@ -21,6 +21,7 @@ public class LevelTests
         World.Load(6);
         Assert.True(RenderSettings.fog);
         game = World.Load(1);
+        Assert.False(RenderSettings.fog);
         Assert.True(World.Shown("btn_Exit") && World.Shown("Coin(Clone)"));
         Assert.False(World.Shown("DamageBarObject"));
         World.Run(1.1f);
@@ -78,12 +79,14 @@ public class LevelTests
         Assert.Equal(0, GameConstants.GetCheckPointIndex(2));
         Assert.Equal(3, GameConstants.GetStars(2));
         Assert.InRange(GameConstants.GetCoins(), 2500, 2600);
-        World.Run(0.6f);
+        Assert.Equal(0, GameConstants.GetLevelSavedTime(2));
+        string time = game.GameplayTime.text;
+        World.Run(1.1f);
         Assert.True(World.Shown("WinStar0"));
+        Assert.Equal(time, game.GameplayTime.text);
         game.WinScreen_Next(1);
         World.Run(0.1f);
         Assert.True(World.Shown("Level_selectScreen"));
-        Assert.Equal(0, GameConstants.GetLevelSavedTime(2));
     }
 
     [Fact]
@@ -115,6 +118,7 @@ public class LevelTests
         World.DriveTo(new Vector3(0, 0, -100));
         Assert.Equal(1, game.CollectedCoins);
         Assert.Equal("1", game.IngameCoinText.text);
+        Assert.Equal("2", game.DoubleCoinText.text);
         Assert.True(coin == null && World.Shown("Coin(Clone)"));
         game.ExitFreeRoam();
         Assert.True(World.Shown("DoubleReward_Screen"));
@@ -176,8 +180,10 @@ public class LevelTests
         game.Resume();
         Assert.Equal(1, Time.timeScale);
         Assert.False(World.Shown("Pause_Screen"));
+        game.PauseMenu();
         game.Retry();
         World.Run(0.1f);
+        Assert.Equal(1, Time.timeScale);
         Assert.NotSame(game, World.Game);
         Assert.Equal(4, EngineHost.ActiveScene);
         World.Game.Home();

@@ -40,8 +40,6 @@ namespace UnityEngine
             Input.held.Clear();
             Input.pressed.Clear();
             GUI.drawn.Clear();
-            RenderSettings.fog = false;
-            RenderSettings.fogDensity = 0;
             Physics.Reset();
             Errors.Clear();
             Quitting = false;
@@ -67,13 +65,15 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Loads a scene now: every object not kept by DontDestroyOnLoad goes, the scene is
-        /// built, then its active scripts wake.</summary>
+        /// <summary>Loads a scene now: every object not kept by DontDestroyOnLoad goes, the fog is the
+        /// scene's own (off), the scene is built, then its active scripts wake.</summary>
         public static void LoadScene(int index)
         {
             foreach (GameObject go in objects.ToArray())
                 if ((object)go.transform.parentTransform == null && !go.keep)
                     Remove(go);
+            RenderSettings.fog = false;
+            RenderSettings.fogDensity = 0;
             loading = true;
             try { scenes[index](); }
             finally { loading = false; }
