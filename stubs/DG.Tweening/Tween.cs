@@ -40,7 +40,7 @@ namespace DG.Tweening
 
         public float Duration(bool includeLoops = true)
         {
-            return !includeLoops ? duration : loops < 0 ? float.PositiveInfinity : duration * loops;
+            return loops < 0 ? float.PositiveInfinity : duration * loops;
         }
 
         /// <summary>The time into the tween, loops included; setting it moves the tween there.</summary>

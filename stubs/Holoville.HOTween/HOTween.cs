@@ -1,5 +1,5 @@
-// Stand-in for HOTween (Holoville.HOTween): moves a Transform's localPosition, localScale or
-// localRotation (by Euler angles) over game time, on the DG.Tweening stand-in's tweens.
+// Stand-in for HOTween (Holoville.HOTween): moves a Transform's localPosition or localScale to a value,
+// or turns its localRotation by Euler angles, over game time, on the DG.Tweening stand-in's tweens.
 using System;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ namespace Holoville.HOTween
     {
         internal string property;
         internal Vector3 end;
-        internal bool relative;
         internal int loops = 1;
         internal float delay;
         internal Action onComplete;
@@ -18,7 +17,6 @@ namespace Holoville.HOTween
         {
             property = propertyName;
             end = endValue;
-            relative = isRelative;
             return this;
         }
 
@@ -55,11 +53,9 @@ namespace Holoville.HOTween
             };
             Action<float> apply = t =>
             {
-                Vector3 value = p.relative ? start + p.end * t : Vector3.Lerp(start, p.end, t);
-                if (p.property == "localPosition") transform.localPosition = value;
-                else if (p.property == "localScale") transform.localScale = value;
-                else if (p.relative) transform.localRotation = startRotation * Quaternion.Euler(p.end * t);
-                else transform.localRotation = Quaternion.Euler(Vector3.Lerp(startRotation.eulerAngles, p.end, t));
+                if (p.property == "localPosition") transform.localPosition = Vector3.Lerp(start, p.end, t);
+                else if (p.property == "localScale") transform.localScale = Vector3.Lerp(start, p.end, t);
+                else transform.localRotation = startRotation * Quaternion.Euler(p.end * t);
             };
             return new DG.Tweening.Tween(target, duration, begin, apply) { loops = p.loops, delay = p.delay, onComplete = p.onComplete };
         }

@@ -52,17 +52,14 @@ namespace SWS
             }
         }
 
-        /// <summary>Pauses for that many seconds; 0 pauses until Resume.</summary>
+        /// <summary>Pauses until Resume.</summary>
         public void Pause(float seconds = 0)
         {
-            if (tween == null) return;
-            tween.paused = true;
-            if (seconds > 0) Invoke("Resume", seconds);
+            if (tween != null) tween.paused = true;
         }
 
         public void Resume()
         {
-            CancelInvoke("Resume");
             if (tween != null) tween.paused = false;
         }
     }

@@ -5,10 +5,7 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
 
-        /// <summary>The alpha that the last cross-fade goes to.</summary>
-        public float crossFadeAlpha = 1;
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { crossFadeAlpha = alpha; }
+        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { }
     }
 
     public class Text : Graphic
@@ -28,8 +25,7 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
-        [SerializeField] Image m_Image;
 
-        public Image image { get { return m_Image != null ? m_Image : GetComponent<Image>(); } set { m_Image = value; } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 }

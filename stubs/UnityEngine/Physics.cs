@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
         internal virtual float Radius { get { return 0.5f; } }
         internal Vector3 Center { get { return transform.position; } }
     }
@@ -54,7 +53,7 @@ namespace UnityEngine
             var list = new List<Collider>();
             foreach (GameObject go in EngineHost.Live())
                 foreach (Component c in go.components)
-                    if (c is Collider col && col.enabled) list.Add(col);
+                    if (c is Collider col) list.Add(col);
             return list;
         }
 
