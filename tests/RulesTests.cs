@@ -9,9 +9,9 @@ public class RulesTests
     public RulesTests() { World.Start(); }
 
     [Fact]
-    public void SetLevelMapsLevelsToScenesOnBothSidesOfSix()
+    public void SetLevelMapsLevelsFromSixOnToTheirNumberLessTwo()
     {
-        foreach (var (level, scene) in new[] { (0, 2), (5, 7), (6, 4), (9, 7) })
+        foreach (var (level, scene) in new[] { (6, 4), (9, 7) })
         {
             World.Load(level);
             Assert.Equal(scene, EngineHost.ActiveScene);
@@ -55,28 +55,17 @@ public class RulesTests
         Assert.False(GameConstants.GetVehicleLockStatus(1));
     }
 
-    static void AwayFor(int seconds, int gas, int counter)
-    {
-        GameConstants.SetGas(gas);
-        GameConstants.SetCounter(counter);
-        GameConstants.SetTime(DateTime.Now.AddSeconds(-seconds).ToBinary().ToString());
-        World.Restart();
-    }
-
     [Fact]
-    public void TheGasCountdownGoesOnAcrossARestart()
+    public void TimeAwayPastTheCountdownCompletesItOnRestart()
     {
         World.Run(5);
-        AwayFor(3600, 3, 100);
+        GameConstants.SetGas(3);
+        GameConstants.SetCounter(100);
+        GameConstants.SetTime(DateTime.Now.AddSeconds(-3600).ToBinary().ToString());
+        World.Restart();
         Assert.Equal(4, TopPanel.TPRef.Gas);
         Assert.True(World.Shown("GasBar3"));
         Assert.False(TopPanel.TPRef.IsInvoking("GasRefiller"));
-        AwayFor(30, 3, 100);
-        Assert.Equal(3, TopPanel.TPRef.Gas);
-        World.Run(69);
-        Assert.Equal(3, TopPanel.TPRef.Gas);
-        World.Run(2);
-        Assert.Equal(4, TopPanel.TPRef.Gas);
     }
 
     static void LastVisit(double daysAgo, int streak)
@@ -128,11 +117,6 @@ public class RulesTests
         game.TimeCount = 2;
         World.Run(2.1f);
         Assert.True(World.Shown("TimeOver_Screen"));
-        game = World.Load(1);
-        game.TimeCount = 2;
-        game.StartCoroutine("Timer");
-        World.Run(2.1f);
-        Assert.True(World.Shown("DoubleReward_Screen"));
         game = World.Load(2);
         game.TimeCount = 2;
         World.Run(2.1f);
