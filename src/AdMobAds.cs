@@ -13,6 +13,12 @@ public class AdMobAds : MonoBehaviour
     static BannerView rectangleView;
     public void Awake()
     {
+        // A later copy destroys itself, so the static views stay the first one's.
+        if (AdMobRef != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(gameObject);
         AdMobRef = gameObject.GetComponent<AdMobAds>();
 
@@ -43,8 +49,9 @@ public class AdMobAds : MonoBehaviour
         print(string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", (byte)(color.r * 255f), (byte)(color.g * 255f), (byte)(color.b * 255f), message));
         string adUnitId = "YOUR_ADMOB_BANNER_UNIT_ID";
 
-        // Each call builds a fresh view and overwrites the stored reference. HideBannerBottom and
-        // HideBanners then act only on the newest view.
+        // Each call destroys the stored view and builds a fresh one, so HideBannerBottom and
+        // HideBanners reach the one on screen.
+        bannerView.Destroy();
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
         // Load the banner with the request.
@@ -57,6 +64,7 @@ public class AdMobAds : MonoBehaviour
         string message = "showMid";
         print(string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", (byte)(color.r * 255f), (byte)(color.g * 255f), (byte)(color.b * 255f), message));
         string adUnitId = "YOUR_ADMOB_BANNER_UNIT_ID";
+        rectangleView.Destroy();
         rectangleView = new BannerView(adUnitId, AdSize.MediumRectangle, AdPosition.Center);
         AdRequest request = new AdRequest.Builder().Build();
         rectangleView.LoadAd(request);

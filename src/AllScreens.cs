@@ -376,9 +376,9 @@ public class AllScreens : MonoBehaviour {
 
 		
 
-		// The gameplay count is set after a 5 s delay, so leaving the scene earlier repeats this
-		// setup on the next start.
-		StartCoroutine("onesecDelay");
+		// The gameplay count is set after a 5 s delay, on the persistent top panel so that leaving
+		// the scene earlier does not stop it.
+		TopPanel.TPRef.StartCoroutine(onesecDelay());
 
 
 
@@ -480,6 +480,7 @@ public class AllScreens : MonoBehaviour {
 	public void btn_Back() {
 
 		Selected_Vno = 0;
+		Btn_RightArrow.gameObject.SetActive (true);
 		InitializeBusPosition ();
 		isBuses = false;
 		if (CurrentScreenNo == 1 || Mode_selectScreen.gameObject.activeSelf) {
@@ -601,6 +602,9 @@ public class AllScreens : MonoBehaviour {
 	
 		CurrentScreenNo = 3;
 		setScreen ();
+		Bus [0].gameObject.SetActive (true);
+		HOTween.To(Bus[0].transform, 1, new TweenParms()
+			.Prop("localPosition", FinalBusPosition[0],false));
 		AudioManager.instance.playButtonSound ();
 	}
 
@@ -618,6 +622,7 @@ public class AllScreens : MonoBehaviour {
 	/// </summary>
 	public void btn_Level(int Lvlno) {
 		CurrentScreenNo = 3;
+		PreviousScreenNo = 2;
 		SelectedLevelNo =Lvlno;
 		if (!GameConstants.GetLevelLockStatus (SelectedLevelNo - 2)) {
 			Fade_in ();

@@ -329,9 +329,8 @@ public class GameplayManager : MonoBehaviour
         double Seconds15 = OriginalLevelTimer * 0.2;
         double Seconds7_5 = OriginalLevelTimer * 0.1;
 
-        // Each condition is joined with ||, so any non-negative count satisfies the first branch.
-        // The 2-star and 1-star branches are reached only when this test fails.
-        if (CurrentTimeCount1 <= Seconds45 || CurrentTimeCount1 >= Seconds15)
+        // At least Seconds45 left gives 3 stars, at least Seconds15 gives 2, anything less gives 1.
+        if (CurrentTimeCount1 >= Seconds45)
         {
             Stars = 3;
             GameConstants.SetStars(AllScreens.SelectedLevelNo, Stars);
@@ -343,7 +342,7 @@ public class GameplayManager : MonoBehaviour
             //random no from 400-500
             coins = Random.Range(400, 501);
         }
-        else if (CurrentTimeCount1 <= Seconds15 || CurrentTimeCount1 >= Seconds7_5)
+        else if (CurrentTimeCount1 >= Seconds15)
         {
             Stars = 2;
             GameConstants.SetStars(AllScreens.SelectedLevelNo, Stars);

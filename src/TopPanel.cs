@@ -55,9 +55,11 @@ public class TopPanel : MonoBehaviour
     public GameObject SettingsPanelHolder;
     void Awake()
     {
-        // Only the first instance is stored in TPRef.
+        // Only the first instance is stored in TPRef; a later copy destroys itself.
         if (TPRef == null) {
             TPRef = this;
+        } else {
+            Destroy(gameObject);
         }
     }
 
@@ -384,17 +386,17 @@ public class TopPanel : MonoBehaviour
 
     void OnApplicationFocus(bool focus)
     {
-        // On losing focus with fuel missing, save the time, Gas and Counter so the next start can
-        // resume. Regaining focus cancels any pending reminders.
+        // On losing focus, save Gas; with fuel missing, also the time and Counter so the next start
+        // can resume. Regaining focus cancels any pending reminders.
         if (focus == false)
         {
+            GameConstants.SetGas(Gas);
            if (Gas < MaxGas)
             {
 				print ("hi");
                 GameConstants.SetTime("" + System.DateTime.Now.ToBinary().ToString());
                 
 
-                GameConstants.SetGas(Gas);
                 GameConstants.SetCounter(Counter);
 
                
@@ -417,7 +419,7 @@ public class TopPanel : MonoBehaviour
     {
 
         Id = Random.Range(0, int.MaxValue),
-        Delay = System.TimeSpan.FromSeconds((TimeToRefillGas - Counter) * NoOfGasUsed),
+        Delay = System.TimeSpan.FromSeconds(Counter + TimeToRefillGas * (NoOfGasUsed - 1)),
         Title = "BSI",
         Message = " Congratulations ! your Gas is refilled, you are ready to Roll",
         Ticker = " You are ready to Driver !!!",
@@ -465,9 +467,8 @@ public class TopPanel : MonoBehaviour
                 TempTime = System.Convert.ToInt64(GameConstants.GetTime());
                 System.DateTime anotherTime = System.DateTime.FromBinary(TempTime);
                 System.TimeSpan difference = System.DateTime.Now.Subtract(anotherTime);
-                // Only the hours, minutes and seconds parts are summed. The days part of the
-                // difference is not included.
-                int hours = difference.Hours * 3600;
+                // Whole days count in the hours.
+                int hours = (int)difference.TotalHours * 3600;
                 int minutes = difference.Minutes * 60;
 
                 int seconds = difference.Seconds;
@@ -477,8 +478,9 @@ public class TopPanel : MonoBehaviour
 
                 if (Gas < MaxGas)
                 {
-                    // At most one unit is restored here, however long the app was away.
-                    if (TotalTimeTaken > DoneGas)
+                    // One unit when the saved countdown ends, then one every TimeToRefillGas
+                    // seconds, up to MaxGas.
+                    while (Gas < MaxGas && TotalTimeTaken >= DoneGas)
                     {
 
                         Gas++;
@@ -486,8 +488,10 @@ public class TopPanel : MonoBehaviour
                         GasBar[Gas - 1].gameObject.SetActive(true);
 
                         NoOfGasUsed--;
+                        TotalTimeTaken -= DoneGas;
+                        DoneGas = TimeToRefillGas;
                     }
-                    else
+                    if (Gas < MaxGas)
                     {
                         // Resumes the saved countdown minus the time away. Example: saved counter
                         // 200, 50 s away gives 150.

@@ -84,6 +84,9 @@ public class LevelTests
         World.Run(1.1f);
         Assert.True(World.Shown("WinStar0"));
         Assert.Equal(time, game.GameplayTime.text);
+        game.TimeCount = 70;
+        game.Stars_Score();
+        Assert.Equal(2, GameConstants.GetStars(2));
         game.WinScreen_Next(1);
         World.Run(0.1f);
         Assert.True(World.Shown("Level_selectScreen"));

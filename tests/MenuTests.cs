@@ -156,7 +156,7 @@ public class MenuTests
     {
         World.Menu.btn_Freeroam();
         Assert.Equal(1, AllScreens.SelectedLevelNo);
-        Assert.True(World.Shown("Vehicle_SelectScreen"));
+        Assert.True(World.Shown("Vehicle_SelectScreen") && World.Shown("Bus0"));
         World.Menu.play();
         World.Run(2.1f);
         Assert.Equal(3, EngineHost.ActiveScene);
@@ -275,12 +275,19 @@ public class MenuTests
         EngineHost.Focus(false);
         Assert.Equal(4, GameConstants.GetGas());
         Assert.Equal(7, GameConstants.GetCounter());
-        Assert.Single(Assets.SimpleAndroidNotifications.NotificationManager.Scheduled);
+        Assert.Equal(7, Assets.SimpleAndroidNotifications.NotificationManager.Scheduled[0].Delay.TotalSeconds);
         EngineHost.Focus(true);
         Assert.Empty(Assets.SimpleAndroidNotifications.NotificationManager.Scheduled);
         World.Restart();
         Assert.Equal(4, TopPanel.TPRef.Gas);
         Assert.True(TopPanel.TPRef.IsInvoking("GasRefiller"));
+        World.Run(7.1f);
+        EngineHost.Focus(false);
+        World.Restart();
+        Assert.Equal(5, TopPanel.TPRef.Gas);
+        EngineHost.LoadScene(0);
+        World.Run(0.1f);
+        Assert.Single(EngineHost.Live(), go => go.name == "TopPanel");
     }
 
     [Fact]
@@ -295,6 +302,12 @@ public class MenuTests
         Assert.DoesNotContain(BannerView.Shown, b => b.Position == AdPosition.Center);
         World.Run(2);
         Assert.Contains(BannerView.Shown, b => b.Position == AdPosition.Bottom);
+        World.Menu.btn_Career();
+        World.Play(2);
+        Assert.DoesNotContain(BannerView.Shown, b => b.Position == AdPosition.Center);
+        World.Game.Home();
+        World.Run(0.1f);
+        Assert.Single(BannerView.Shown);
         GameConstants.SetshowAd(false);
         World.Menu.btn_Career();
         World.Run(8.1f);

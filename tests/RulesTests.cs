@@ -32,6 +32,9 @@ public class RulesTests
         Assert.Equal(Scenes.Buses - 1, AllScreens.Selected_Vno);
         Assert.False(World.Shown("Btn_RightArrow"));
         Assert.True(World.Shown("Btn_LeftArrow"));
+        World.Menu.btn_Back();
+        World.Menu.btn_Level(2);
+        Assert.True(World.Shown("Btn_RightArrow"));
     }
 
     [Fact]
@@ -56,16 +59,21 @@ public class RulesTests
     }
 
     [Fact]
-    public void TimeAwayPastTheCountdownCompletesItOnRestart()
+    public void TimeAwayRefillsEveryUnitItCoversOnRestart()
     {
         World.Run(5);
         GameConstants.SetGas(3);
         GameConstants.SetCounter(100);
-        GameConstants.SetTime(DateTime.Now.AddSeconds(-3600).ToBinary().ToString());
+        GameConstants.SetTime(DateTime.Now.AddDays(-1).ToBinary().ToString());
         World.Restart();
-        Assert.Equal(4, TopPanel.TPRef.Gas);
-        Assert.True(World.Shown("GasBar3"));
+        Assert.Equal(5, TopPanel.TPRef.Gas);
+        Assert.True(World.Shown("GasBar4"));
         Assert.False(TopPanel.TPRef.IsInvoking("GasRefiller"));
+        GameConstants.SetGas(1);
+        GameConstants.SetTime(DateTime.Now.AddSeconds(-500).ToBinary().ToString());
+        World.Restart();
+        Assert.Equal(3, TopPanel.TPRef.Gas);
+        Assert.True(TopPanel.TPRef.IsInvoking("GasRefiller"));
     }
 
     static void LastVisit(double daysAgo, int streak)

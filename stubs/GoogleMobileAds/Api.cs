@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), an ad service that is not rebuilt: a banner
-// is "shown" when loaded and hidden by Hide; it prints both, and Shown lists what a player would see.
+// is "shown" when loaded and hidden by Hide or Destroy; it prints both, and Shown lists what a
+// player would see.
 using System;
 using System.Collections.Generic;
 
@@ -54,6 +55,8 @@ namespace GoogleMobileAds.Api
         {
             if (Shown.Remove(this)) Console.WriteLine("banner hidden: " + this);
         }
+
+        public void Destroy() { Hide(); }
 
         public override string ToString() { return size + " at " + Position; }
     }
