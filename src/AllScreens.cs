@@ -378,7 +378,7 @@ public class AllScreens : MonoBehaviour {
 
 		// The gameplay count is set after a 5 s delay, on the persistent top panel so that leaving
 		// the scene earlier does not stop it.
-		TopPanel.TPRef.StartCoroutine(onesecDelay());
+		TopPanel.TPRef.StartCoroutine(fivesecDelay());
 
 
 
@@ -392,10 +392,7 @@ public class AllScreens : MonoBehaviour {
       
 	}
 
-    /// <summary>
-    /// Despite the name this waits 5 seconds.
-    /// </summary>
-    IEnumerator onesecDelay()
+    IEnumerator fivesecDelay()
     {
 		yield return new WaitForSeconds (5);
 					GameConstants.SetGameplayCount(1);
