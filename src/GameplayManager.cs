@@ -317,50 +317,50 @@ public class GameplayManager : MonoBehaviour
     public void Stars_Score()
     {
         int OriginalLevelTimer = LevelDefiner[AllScreens.SelectedLevelNo].LevelTimeInMinutes * 60;
-        int CurrentTimeCount1 = TimeCount;
+        int CurrentTimeCount = TimeCount;
 
         // Seconds used, e.g. 300 - 210 = 90 gives a WinTime of "01:30s".
-        int SavedTimeCount = OriginalLevelTimer - CurrentTimeCount1;
+        int UsedTimeCount = OriginalLevelTimer - CurrentTimeCount;
 
 
         // Thresholds are fractions of the full level time. For 300 seconds they are 90, 60 and 30
         // seconds remaining.
-        double Seconds45 = OriginalLevelTimer * 0.3;
-        double Seconds15 = OriginalLevelTimer * 0.2;
-        double Seconds7_5 = OriginalLevelTimer * 0.1;
+        double ThreeStarTime = OriginalLevelTimer * 0.3;
+        double TwoStarTime = OriginalLevelTimer * 0.2;
+        double OneStarTime = OriginalLevelTimer * 0.1;
 
-        // At least Seconds45 left gives 3 stars, at least Seconds15 gives 2, anything less gives 1.
-        if (CurrentTimeCount1 >= Seconds45)
+        // ThreeStarTime or more left gives 3 stars, TwoStarTime or more gives 2, anything less 1.
+        if (CurrentTimeCount >= ThreeStarTime)
         {
             Stars = 3;
             GameConstants.SetStars(AllScreens.SelectedLevelNo, Stars);
 
             //stores the score
-            Score += CurrentTimeCount1;
+            Score += CurrentTimeCount;
             GameConstants.SetScore(AllScreens.SelectedLevelNo, Score);
 
             //random no from 400-500
             coins = Random.Range(400, 501);
         }
-        else if (CurrentTimeCount1 >= Seconds15)
+        else if (CurrentTimeCount >= TwoStarTime)
         {
             Stars = 2;
             GameConstants.SetStars(AllScreens.SelectedLevelNo, Stars);
 
             //stores the score
-            Score += CurrentTimeCount1;
+            Score += CurrentTimeCount;
             GameConstants.SetScore(AllScreens.SelectedLevelNo, Score);
 
             //random no from 300-400
             coins = Random.Range(300, 401);
         }
-        else if (CurrentTimeCount1 <= Seconds7_5 || CurrentTimeCount1 >= 0)
+        else if (CurrentTimeCount <= OneStarTime || CurrentTimeCount >= 0)
         {
             Stars = 1;
             GameConstants.SetStars(AllScreens.SelectedLevelNo, Stars);
 
             //stores the score
-            Score += CurrentTimeCount1;
+            Score += CurrentTimeCount;
             GameConstants.SetScore(AllScreens.SelectedLevelNo, Score);
 
             //random no from 200-300
@@ -374,14 +374,14 @@ public class GameplayManager : MonoBehaviour
         WinCoins.text = coins.ToString();
 
 
-        int minutesUsed = Mathf.FloorToInt(SavedTimeCount / 60);
+        int minutesUsed = Mathf.FloorToInt(UsedTimeCount / 60);
 
-        int secondsUsed = Mathf.FloorToInt(SavedTimeCount % 60);
+        int secondsUsed = Mathf.FloorToInt(UsedTimeCount % 60);
         WinTime.text = string.Format("{0:00}:{1:00}s", minutesUsed, secondsUsed);
 
         // The coin reward is added to the persisted coin total every time this runs.
         GameConstants.SetCoins(GameConstants.GetCoins() + coins);
-        GameConstants.SetLevelCompletedTime(AllScreens.SelectedLevelNo, SavedTimeCount);
+        GameConstants.SetLevelCompletedTime(AllScreens.SelectedLevelNo, UsedTimeCount);
     }
 
     IEnumerator StarActiveDelay()
