@@ -448,10 +448,10 @@ public class GameplayManager : MonoBehaviour
     {
         int CheckPointindex = HittedCheckpoint.gameObject.GetComponent<CheckPointIndex>().CheckPoint_Index;
         print(CheckPointindex);
-        GameObject Point = Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[CheckPointindex + 1]);
+        Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[CheckPointindex + 1]);
         // The arrow array is offset by one from the checkpoints. Checkpoint index 0 would read
         // ArrowIndicator[-1].
-        GameObject ArrowIndicator = Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].ArrowIndicator[CheckPointindex -1]);
+        Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].ArrowIndicator[CheckPointindex -1]);
 
         SavedCheckPointCount();
 
@@ -616,19 +616,20 @@ public class GameplayManager : MonoBehaviour
             print(LevelDefiner.Length);
 
 
-            int temp = GameConstants.GetCheckPointIndex(AllScreens.SelectedLevelNo);
+            int CheckPointindex = GameConstants.GetCheckPointIndex(AllScreens.SelectedLevelNo);
 
-            if (temp == 0)
+            if (CheckPointindex == 0)
             {
-                // Index 0 and the positive in-range case spawn the same next point, Point[temp +
-                // 1]. When temp is the last valid index, temp + 1 overflows the array.
-                GameObject Point = Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[temp + 1]);
+                // Index 0 and the positive in-range case spawn the same next point,
+                // Point[CheckPointindex + 1]. When CheckPointindex is the last valid index,
+                // CheckPointindex + 1 overflows the array.
+                Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[CheckPointindex + 1]);
 
             }
 
-            else if ((temp > 0) && (temp < LevelDefiner[AllScreens.SelectedLevelNo].Point.Length))
+            else if ((CheckPointindex > 0) && (CheckPointindex < LevelDefiner[AllScreens.SelectedLevelNo].Point.Length))
             {
-                GameObject Point = Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[temp + 1]);
+                Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[CheckPointindex + 1]);
                 print("else temp not 0");
             }
         }
@@ -636,7 +637,7 @@ public class GameplayManager : MonoBehaviour
         else
         {
             // A trying run always spawns only the final point of the array.
-            GameObject StartPoint = Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[LevelDefiner[AllScreens.SelectedLevelNo].Point.Length - 1]);
+            Instantiate(LevelDefiner[AllScreens.SelectedLevelNo].Point[LevelDefiner[AllScreens.SelectedLevelNo].Point.Length - 1]);
             print("finish index" + LevelDefiner[AllScreens.SelectedLevelNo].Point.Length);
         }
 
