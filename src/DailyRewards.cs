@@ -7,7 +7,7 @@ public class DailyRewards : MonoBehaviour {
 	private DateTime oldDate;
 	public GameObject[] ClaimButtons;
 	public static DailyRewards instance;
-	private long temp;
+	private long savedTime;
 
 
 	void Awake(){
@@ -23,9 +23,9 @@ public class DailyRewards : MonoBehaviour {
 	/// </summary>
 	public void CheckAvaibility(){
 		currentDate = System.DateTime.Now;
-		temp = Convert.ToInt64(GameConstants.GetDailyRewardTime ());
+		savedTime = Convert.ToInt64(GameConstants.GetDailyRewardTime ());
 
-		DateTime oldDate = DateTime.FromBinary (temp);
+		DateTime oldDate = DateTime.FromBinary (savedTime);
 
 		TimeSpan difference = currentDate.Subtract(oldDate);
 

@@ -27,7 +27,7 @@ public class TopPanel : MonoBehaviour
    
     private int ControlIndex;
     private int LanguageIndex;
-    long TempTime;
+    long SavedTime;
 
     
    
@@ -464,9 +464,9 @@ public class TopPanel : MonoBehaviour
 
             if (GameConstants.GetTime().Length!=0)
             {
-                TempTime = System.Convert.ToInt64(GameConstants.GetTime());
-                System.DateTime anotherTime = System.DateTime.FromBinary(TempTime);
-                System.TimeSpan difference = System.DateTime.Now.Subtract(anotherTime);
+                SavedTime = System.Convert.ToInt64(GameConstants.GetTime());
+                System.DateTime savedDate = System.DateTime.FromBinary(SavedTime);
+                System.TimeSpan difference = System.DateTime.Now.Subtract(savedDate);
                 // Whole days count in the hours.
                 int hours = (int)difference.TotalHours * 3600;
                 int minutes = difference.Minutes * 60;
@@ -474,13 +474,13 @@ public class TopPanel : MonoBehaviour
                 int seconds = difference.Seconds;
                 int TotalTimeTaken = hours + minutes + seconds;
 
-                int DoneGas = GameConstants.GetCounter();
+                int SecondsToNextGas = GameConstants.GetCounter();
 
                 if (Gas < MaxGas)
                 {
                     // One unit when the saved countdown ends, then one every TimeToRefillGas
                     // seconds, up to MaxGas.
-                    while (Gas < MaxGas && TotalTimeTaken >= DoneGas)
+                    while (Gas < MaxGas && TotalTimeTaken >= SecondsToNextGas)
                     {
 
                         Gas++;
@@ -488,14 +488,14 @@ public class TopPanel : MonoBehaviour
                         GasBar[Gas - 1].gameObject.SetActive(true);
 
                         NoOfGasUsed--;
-                        TotalTimeTaken -= DoneGas;
-                        DoneGas = TimeToRefillGas;
+                        TotalTimeTaken -= SecondsToNextGas;
+                        SecondsToNextGas = TimeToRefillGas;
                     }
                     if (Gas < MaxGas)
                     {
                         // Resumes the saved countdown minus the time away. Example: saved counter
                         // 200, 50 s away gives 150.
-                        Counter = System.Math.Abs(TotalTimeTaken - DoneGas);
+                        Counter = System.Math.Abs(TotalTimeTaken - SecondsToNextGas);
 
                         if (Counter > 0)
                         {
