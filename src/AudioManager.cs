@@ -82,18 +82,12 @@ public class AudioManager : MonoBehaviour
 
     public void playRainSFXon()
     {
-        {
-            RainSource.enabled = true;
-        }
-
+        RainSource.enabled = true;
     }
 
     public void playRainSFXoff()
     {
-        {
-            RainSource.enabled = false;
-        }
-
+        RainSource.enabled = false;
     }
 
 
