@@ -357,7 +357,7 @@ public class AllScreens : MonoBehaviour {
 				GameConstants.SetVehicleLockStatus (i, true);
 			}
 
-			GameConstants.SetDailyRewardTime (string.Empty + System.DateTime.Now.ToBinary ().ToString ());
+			GameConstants.SetDailyRewardTime (System.DateTime.Now.ToBinary ().ToString ());
 			GameConstants.SetLevelLockStatus (0, false);
 			for (int i = 1; i < Level_Buttons.Length; i++) {
 				GameConstants.SetLevelLockStatus (i, true);

@@ -43,7 +43,7 @@ public class DailyRewards : MonoBehaviour {
 		}
 		// The check time is saved even when no reward is shown, so opening the game restarts the
 		// one-day count.
-		GameConstants.SetDailyRewardTime (string.Empty + System.DateTime.Now.ToBinary ().ToString ());
+		GameConstants.SetDailyRewardTime (System.DateTime.Now.ToBinary ().ToString ());
 	}
 
 
@@ -55,6 +55,6 @@ public class DailyRewards : MonoBehaviour {
 
 	void OnApplicationQuit(){
 		Debug.Log ("Saving this date to prefs: " + System.DateTime.Now);
-		GameConstants.SetDailyRewardTime(string.Empty + System.DateTime.Now.ToBinary().ToString());
+		GameConstants.SetDailyRewardTime(System.DateTime.Now.ToBinary().ToString());
 	}
 }

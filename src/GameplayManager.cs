@@ -374,9 +374,9 @@ public class GameplayManager : MonoBehaviour
         WinCoins.text = coins.ToString();
 
 
-        int minutesUsed = Mathf.FloorToInt(UsedTimeCount / 60);
+        int minutesUsed = UsedTimeCount / 60;
 
-        int secondsUsed = Mathf.FloorToInt(UsedTimeCount % 60);
+        int secondsUsed = UsedTimeCount % 60;
         WinTime.text = string.Format("{0:00}:{1:00}s", minutesUsed, secondsUsed);
 
         // The coin reward is added to the persisted coin total every time this runs.

@@ -312,7 +312,7 @@ public class TopPanel : MonoBehaviour
         }
 
         // Stored with ToBinary and read back with FromBinary in InitialGasCheck.
-        GameConstants.SetTime("" + System.DateTime.Now.ToBinary().ToString());
+        GameConstants.SetTime(System.DateTime.Now.ToBinary().ToString());
 
 
         // With no fuel left, no bar is hidden and Gas stays at 0.
@@ -394,7 +394,7 @@ public class TopPanel : MonoBehaviour
            if (Gas < MaxGas)
             {
 				print ("hi");
-                GameConstants.SetTime("" + System.DateTime.Now.ToBinary().ToString());
+                GameConstants.SetTime(System.DateTime.Now.ToBinary().ToString());
                 
 
                 GameConstants.SetCounter(Counter);
